@@ -1,0 +1,587 @@
+internal partial class Module1
+{
+    /// <summary>
+    /// Only a nonzero first pointer-sized word is handed to jp, so an already-empty handle is
+    /// skipped.
+    /// </summary>
+    internal unsafe static void ReleaseNativeHandle(NativeRecord16A* m)
+    {
+        if (*(long*)m != 0)
+        {
+            jp((NativeRecord16B*)m);
+        }
+    }
+    /// <summary>
+    /// The text is read from the pointer up to its first null character.
+    /// </summary>
+    internal unsafe static string WcharToString(char* value)
+    {
+        return new string(value);
+    }
+    /// <summary>
+    /// The stored pointer is zeroed after jx so a second call finds 0 and does nothing, not a
+    /// second free.
+    /// </summary>
+    internal unsafe static void FreeBstrString(_bstr_t* m)
+    {
+        ulong p = (ulong)(*(long*)m);
+        if (p != 0)
+        {
+            jx(p);
+            *(long*)m = 0;
+        }
+    }
+    internal unsafe static void ClearVariant(_variant_t* m)
+    {
+        VariantClear((tagVARIANT*)m);
+    }
+    internal unsafe static void ZeroNativeBuffer(NativeRecord24A* m)
+    {
+        kd(m, 0);
+    }
+    /// <summary>
+    /// A null block is skipped, so callers may pass an unallocated pointer.
+    /// </summary>
+    internal unsafe static void FreeAcHeapBlock(void* p)
+    {
+        if (p != null)
+        {
+            acHeapFree(0, p);
+        }
+    }
+    internal unsafe static void ReleaseRmString(AecRmCString* m)
+    {
+        uf((NativeHandle*)m);
+    }
+    /// <summary>
+    /// The source size is checked first: a zero-length copy succeeds even with null pointers. Each
+    /// failure sets errno, calls the invalid-parameter handler and returns that same code. A
+    /// destination smaller than the source is refused outright, never truncated.
+    /// </summary>
+    internal unsafe static int CopySafeMemory(void* _Destination, ulong _DestinationSize, void* _Source, ulong _SourceSize)
+    {
+        if (_SourceSize == 0)
+        {
+            return 0;
+        }
+        if (_Destination == null)
+        {
+            *_errno() = 22;
+            _invalid_parameter_noinfo();
+            return 22;
+        }
+        if (_Source == null)
+        {
+            *_errno() = 22;
+            _invalid_parameter_noinfo();
+            return 22;
+        }
+        if (_DestinationSize < _SourceSize)
+        {
+            *_errno() = 34;
+            _invalid_parameter_noinfo();
+            return 34;
+        }
+        memmove(_Destination, _Source, _SourceSize);
+        return 0;
+    }
+    internal unsafe static void ClearConnectionTypeContainer(NativeBlock24C* m)
+    {
+        lj(m);
+    }
+    /// <summary>
+    /// The byte size given to lp is count * 4, matching AllocateConnectionTypes, so the count must
+    /// be the one used when allocating.
+    /// </summary>
+    internal unsafe static void DeallocateConnectionTypes(ConnectionTypeAllocator* m, AecbEnums.ConnectionType* _Ptr, ulong _Count)
+    {
+        lp(_Ptr, _Count * 4);
+        return;
+    }
+    /// <summary>
+    /// This is the largest count whose byte size (count * 4) still fits in 64 bits:
+    /// 4611686018427387903 * 4 = 18446744073709551612.
+    /// </summary>
+    internal unsafe static ulong GetMaxConnectionTypeCount(NativeBlock24C* m)
+    {
+        return 4611686018427387903;
+    }
+    /// <summary>
+    /// The byte size is count * 4. Example: 3 types take 12 bytes from AllocateMemory, and 1024
+    /// types take 4096 bytes from lt. A zero count returns null without allocating.
+    /// </summary>
+    internal unsafe static AecbEnums.ConnectionType* AllocateConnectionTypes(ConnectionTypeAllocator* m, ulong _Count)
+    {
+        ulong p = _Count * 4;
+        // Above the limit, count * 4 would wrap to a small number. The size is forced to the
+        // maximum unsigned value so the allocation cannot succeed with a too-small block.
+        if ((ulong)4611686018427387903 < _Count)
+        {
+            p = 18446744073709551615;
+        }
+        void* result;
+        if (p >= 4096)
+        {
+            result = lt(p);
+        }
+        else if (p != 0)
+        {
+            result = AllocateMemory(p);
+        }
+        else
+        {
+            result = null;
+        }
+        return (AecbEnums.ConnectionType*)result;
+    }
+    internal unsafe static void ConstructConnectionTypeRange(NativeBlock24C* m, AecbEnums.ConnectionType* _First, AecbEnums.ConnectionType* _Last)
+    {
+    }
+    /// <summary>
+    /// Releases the block whose pointer is stored in the first word; the size passed to lp is fixed
+    /// at 24.
+    /// </summary>
+    internal unsafe static void ReleaseStringBuffer(NativeBlock16B* m)
+    {
+        lp(*(long*)m, 24);
+    }
+    internal unsafe static void ReleaseTrackedBuffer(NativeBlock16A* m)
+    {
+        lp(*(long*)m, 24);
+    }
+    internal unsafe static void ReleaseRmStringArray(AecRmCStringArray* m)
+    {
+        mi((NativeBlock24B*)m);
+    }
+    internal static int _AfxInitManaged()
+    {
+        return 0;
+    }
+    /// <summary>
+    /// nu is registered to run at process exit through the managed atexit list.
+    /// </summary>
+    internal unsafe static void RegisterShutdownHandler()
+    {
+        _atexit_m(&nu);
+    }
+    internal unsafe static PostRawDllMain* CallDllMainAttach(PostRawDllMain* m)
+    {
+        RawDllMain(0, 1, 0);
+        return m;
+    }
+    /// <summary>
+    /// Attach runs now and the matching detach is queued to run at exit, so the two calls stay
+    /// paired.
+    /// </summary>
+    internal unsafe static void AttachAndRegisterDetach()
+    {
+        RawDllMain(0, 1, 0);
+        _atexit_m(&CallDllMainDetach);
+    }
+    internal unsafe static void CallDllMainDetach()
+    {
+        RawDllMain(0, 0, 0);
+    }
+    internal static void ThrowNestedLoadFailure(global::System.Exception innerException, global::System.Exception nestedException)
+    {
+        throw new global::b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+    }
+    internal static void ThrowModuleLoadFailure(string errorMessage)
+    {
+        throw new global::b.ModuleLoadException(errorMessage);
+    }
+    internal static void ThrowModuleLoadFailure(string errorMessage, global::System.Exception innerException)
+    {
+        throw new global::b.ModuleLoadException(errorMessage, innerException);
+    }
+    internal static void AddUninitializeHandler(global::System.EventHandler handler)
+    {
+        global::b.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+    }
+    /// <summary>
+    /// True only when the native DllMain reason is above 1, meaning outside process attach and
+    /// detach.
+    /// </summary>
+    internal static bool __scrt_is_safe_for_managed_code()
+    {
+        return (uint)__scrt_native_dllmain_reason > 1;
+    }
+    [global::System.Security.SecuritySafeCritical]
+    internal unsafe static int KeepModuleAlive(void* cookie)
+    {
+        // Only the constant int.MaxValue is kept alive, and the cookie is never read.
+        global::System.GC.KeepAlive(int.MaxValue);
+        return 0;
+    }
+    [global::System.Security.SecuritySafeCritical]
+    internal static bool ShouldRunNativeExit()
+    {
+        // Native exit is needed when one startup path reports done without its flag set, or when
+        // native startup never began on the other path.
+        if ((om() && !ij) || (oo() && !iq && __scrt_current_native_startup_state == __scrt_native_startup_state.__scrt_native_startup_not_started))
+        {
+            return true;
+        }
+        else
+        {
+            return false;
+        }
+    }
+    internal static bool GetNativeInitFlag()
+    {
+        return ih;
+    }
+    internal static void ResetPendingFlag()
+    {
+        LockCount = 0;
+    }
+    internal static void ResetUnloadGuard()
+    {
+        InitCount = 0;
+    }
+    internal static void ClearRaisedFlag()
+    {
+        IsInitialized = false;
+    }
+    internal static void ResetLoadProgress()
+    {
+        PendingProgress = default(global::b.Progress);
+    }
+    internal static void ResetCleanupProgress()
+    {
+        CurrentProgress = default(global::b.Progress);
+    }
+    internal static void ResetUnloadProgress()
+    {
+        RetiredProgress = default(global::b.Progress);
+    }
+    internal static void ResetRegistrationProgress()
+    {
+        DefaultProgress = default(global::b.Progress);
+    }
+    [global::System.Security.SecuritySafeCritical]
+    internal unsafe static void ReportAppDomainInitFailure(global::b.LanguageSupport* m)
+    {
+        SetErrorMessage((NativeRecord8A*)m, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        os();
+        return;
+    }
+    [global::System.Diagnostics.DebuggerStepThrough]
+    [global::System.Security.SecurityCritical]
+    internal unsafe static void ReportUnloadRegistrationFailure(global::b.LanguageSupport* m)
+    {
+        SetErrorMessage((NativeRecord8A*)m, "The C++ module failed to load during registration for the unload events.\n");
+        AddUninitializeHandler(new global::System.EventHandler(OnModuleUnloading));
+    }
+    [global::System.Security.SecurityCritical]
+    internal static void InvokeAppExitCallback()
+    {
+        _app_exit_callback();
+        return;
+    }
+    [global::System.Security.SecurityCritical]
+    internal unsafe static int RunNativeExitCallbacks(void* cookie)
+    {
+        // The exit callbacks run first. _cexit and the reset to "not started" happen only if im
+        // was set, so native teardown runs once.
+        _exit_callback();
+        ij = false;
+        if (im)
+        {
+            _cexit();
+            __scrt_current_native_startup_state = __scrt_native_startup_state.__scrt_native_startup_not_started;
+            im = false;
+        }
+        iq = false;
+        return 0;
+    }
+    [global::System.Runtime.ConstrainedExecution.PrePrepareMethod]
+    [global::System.Runtime.ConstrainedExecution.ReliabilityContract(global::System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, global::System.Runtime.ConstrainedExecution.Cer.Success)]
+    [global::System.Security.SecurityCritical]
+    internal static void OnModuleUnloading(object A_0, global::System.EventArgs A_1)
+    {
+        // Interlocked.Exchange lets only the first unload event through while LockCount is
+        // nonzero. Later events see InitCount 1 and return.
+        if (LockCount != 0 && global::System.Threading.Interlocked.Exchange(ref InitCount, 1) == 0)
+        {
+            // ik counts loaded instances. Only the call that brings it to zero runs pj after the
+            // app exit callbacks.
+            bool m = global::System.Threading.Interlocked.Decrement(ref ik) == 0;
+            InvokeAppExitCallback();
+            if (m)
+            {
+                pj();
+            }
+        }
+        return;
+    }
+    [global::System.Diagnostics.DebuggerStepThrough]
+    [global::System.Runtime.ConstrainedExecution.ReliabilityContract(global::System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, global::System.Runtime.ConstrainedExecution.Cer.Success)]
+    [global::System.Security.SecurityCritical]
+    internal unsafe static void CleanupFailedLoad(global::b.LanguageSupport* m, global::System.Exception innerException)
+    {
+        // This runs while a load failure is being handled. Any exception here is wrapped together
+        // with the original one, so neither is lost.
+        try
+        {
+            bool t = global::System.Threading.Interlocked.Decrement(ref ik) == 0;
+            InvokeAppExitCallback();
+            if (t)
+            {
+                pj();
+            }
+        }
+        catch (global::System.Exception ex)
+        {
+            ThrowNestedLoadFailure(innerException, ex);
+        }
+        catch
+        {
+            ThrowNestedLoadFailure(innerException, null);
+        }
+        return;
+    }
+    [global::System.Security.SecurityCritical]
+    internal unsafe static global::b.LanguageSupport* CreateErrorHandle(global::b.LanguageSupport* m)
+    {
+        AllocateErrorHandle((NativeRecord8A*)m);
+        return m;
+    }
+    [global::System.Security.SecurityCritical]
+    internal unsafe static void ReleaseErrorHandle(global::b.LanguageSupport* m)
+    {
+        FreeErrorHandle((NativeRecord8A*)m);
+        return;
+    }
+    [global::System.Diagnostics.DebuggerStepThrough]
+    [global::System.Runtime.ConstrainedExecution.ReliabilityContract(global::System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, global::System.Runtime.ConstrainedExecution.Cer.Success)]
+    [global::System.Security.SecurityCritical]
+    internal unsafe static void LoadNativeModule(global::b.LanguageSupport* m)
+    {
+        // t records whether ik was incremented, so the catch blocks undo the count only when it
+        // was raised.
+        bool t = false;
+        global::System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
+        try
+        {
+            // The message is stored before loading starts, so a failure at any later point reports
+            // it.
+            SetErrorMessage((NativeRecord8A*)m, "The C++ module failed to load.\n");
+            global::System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
+            // The increment and the flag are set inside a finally block so a thread abort cannot
+            // separate them.
+            try
+            {
+            }
+            finally
+            {
+                global::System.Threading.Interlocked.Increment(ref ik);
+                t = true;
+            }
+            pg(m);
+        }
+        catch (global::System.Exception ex)
+        {
+            if (t)
+            {
+                CleanupFailedLoad(m, ex);
+            }
+            // The load failure is always rethrown with the stored message, after any cleanup.
+            ThrowModuleLoadFailure(GetErrorMessage((NativeRecord8A*)m), ex);
+        }
+        catch
+        {
+            if (t)
+            {
+                CleanupFailedLoad(m, null);
+            }
+            ThrowModuleLoadFailure(GetErrorMessage((NativeRecord8A*)m), null);
+        }
+        return;
+    }
+    [global::System.Security.SecuritySafeCritical]
+    internal unsafe static string GetErrorMessage(NativeRecord8A* m)
+    {
+        // The first word holds a GCHandle from AllocateErrorHandle. It must be allocated before
+        // this and not yet freed.
+        return (string)global::System.Runtime.InteropServices.GCHandle.FromIntPtr(new global::System.IntPtr(*(long*)m)).Target;
+    }
+    [global::System.Diagnostics.DebuggerStepThrough]
+    [global::System.Security.SecurityCritical]
+    internal unsafe static NativeRecord8A* SetErrorMessage(NativeRecord8A* m, string t)
+    {
+        global::System.Runtime.InteropServices.GCHandle handle = global::System.Runtime.InteropServices.GCHandle.FromIntPtr(new global::System.IntPtr(*(long*)m));
+        handle.Target = t;
+        return m;
+    }
+    [global::System.Diagnostics.DebuggerStepThrough]
+    [global::System.Security.SecurityCritical]
+    internal unsafe static void FreeErrorHandle(NativeRecord8A* m)
+    {
+        // The word is zeroed after Free so the freed handle is not reused.
+        global::System.Runtime.InteropServices.GCHandle.FromIntPtr(new global::System.IntPtr(*(long*)m)).Free();
+        *(long*)m = 0;
+        return;
+    }
+    [global::System.Diagnostics.DebuggerStepThrough]
+    [global::System.Security.SecuritySafeCritical]
+    internal unsafe static NativeRecord8A* AllocateErrorHandle(NativeRecord8A* m)
+    {
+        // The handle starts with a null target, and SetErrorMessage fills it in later.
+        global::System.IntPtr intPtr = global::System.Runtime.InteropServices.GCHandle.ToIntPtr(global::System.Runtime.InteropServices.GCHandle.Alloc(null));
+        *(long*)m = intPtr.ToInt64();
+        return m;
+    }
+    [global::System.Diagnostics.DebuggerStepThrough]
+    [global::System.Security.SecurityCritical]
+    internal unsafe static global::System.ValueType GetStoredValue()
+    {
+        // A null table yields null instead of a handle.
+        if (ExitHandlerTable != null)
+        {
+            global::System.IntPtr ptr = new global::System.IntPtr(ExitHandlerTable);
+            return (global::System.ValueType)global::System.Runtime.InteropServices.GCHandle.FromIntPtr(ptr);
+        }
+        return null;
+    }
+    [global::System.Diagnostics.DebuggerStepThrough]
+    [global::System.Security.SecurityCritical]
+    internal unsafe static void SetStoredValue(object value)
+    {
+        ExitHandlerTable = null;
+        pw(value);
+    }
+    [global::System.Diagnostics.DebuggerStepThrough]
+    [global::System.Security.SecurityCritical]
+    internal static bool HasLockObject()
+    {
+        return px() != null;
+    }
+    [global::System.Diagnostics.DebuggerStepThrough]
+    [global::System.Security.SecurityCritical]
+    internal static void EnterLockScope()
+    {
+        // The lock object is created on first entry and the count restarts at 0. Each entry adds
+        // one, and DecrementLockScope calls py when the count returns to zero.
+        if (!HasLockObject())
+        {
+            SetStoredValue(new object());
+            ExitHandlerCount = 0;
+        }
+        ExitHandlerCount++;
+    }
+    [global::System.Diagnostics.DebuggerStepThrough]
+    [global::System.Security.SecurityCritical]
+    internal static void DecrementLockScope()
+    {
+        ExitHandlerCount--;
+        if (ExitHandlerCount == 0)
+        {
+            py();
+        }
+        return;
+    }
+    [global::System.Diagnostics.DebuggerStepThrough]
+    [global::System.Security.SecurityCritical]
+    internal static void AcquireLock()
+    {
+        global::System.Threading.Monitor.Enter(px());
+        return;
+    }
+    [global::System.Diagnostics.DebuggerStepThrough]
+    [global::System.Security.SecurityCritical]
+    internal static void ReleaseLock()
+    {
+        global::System.Threading.Monitor.Exit(px());
+        return;
+    }
+    [global::System.Diagnostics.DebuggerStepThrough]
+    [global::System.Security.SecurityCritical]
+    internal static bool TryAcquireLock()
+    {
+        bool result = false;
+        // The lock is taken only when the lock object exists. The result tells the caller whether
+        // to release it.
+        if (HasLockObject())
+        {
+            AcquireLock();
+            result = true;
+        }
+        return result;
+    }
+    [global::System.Diagnostics.DebuggerStepThrough]
+    [global::System.Security.SecurityCritical]
+    internal static bool TryReleaseLock()
+    {
+        bool result = false;
+        if (HasLockObject())
+        {
+            ReleaseLock();
+            result = true;
+        }
+        return result;
+    }
+    [global::System.Diagnostics.DebuggerStepThrough]
+    [global::System.Security.SecurityCritical]
+    internal static bool EnsureLockInitialized()
+    {
+        EnterLockScope();
+        return HasLockObject();
+    }
+    [global::System.Diagnostics.DebuggerStepThrough]
+    [global::System.Security.SecurityCritical]
+    internal static void LeaveLockScope()
+    {
+        DecrementLockScope();
+        return;
+    }
+    [global::System.Diagnostics.DebuggerStepThrough]
+    [global::System.Security.SecurityCritical]
+    internal unsafe static int _initatexit_m()
+    {
+        bool s = true;
+        int result = 0;
+        if (EnsureLockInitialized() == s)
+        {
+            // 256 bytes hold 32 function pointers of 8 bytes each, matching the size of 32. Begin
+            // equals end, so the list starts empty, and the pointer is stored encoded.
+            global::System.IntPtr p = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(256);
+            jd = (delegate*<void>*)EncodePointer(p.ToPointer());
+            jh = jd;
+            je = 32;
+            result = 1;
+        }
+        return result;
+    }
+    [global::System.Diagnostics.DebuggerStepThrough]
+    [global::System.Security.SecurityCritical]
+    internal unsafe static int _initatexit_app_domain()
+    {
+        bool p = true;
+        // Unlike _initatexit_m, this always returns 1, even when no list was set up.
+        if (EnsureLockInitialized() == p)
+        {
+            global::System.IntPtr ptr2 = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(256);
+            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(ptr2.ToPointer());
+            __onexitend_app_domain = __onexitbegin_app_domain;
+            __exit_list_size_app_domain = 32;
+        }
+        return 1;
+    }
+    [global::System.Diagnostics.DebuggerStepThrough]
+    internal static global::System.ModuleHandle GetThisModuleHandle()
+    {
+        return typeof(global::b.ThisModule).Module.ModuleHandle;
+    }
+    [global::System.Diagnostics.DebuggerStepThrough]
+    [global::System.Security.SecurityCritical]
+    internal unsafe static delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken)
+    {
+        global::System.IntPtr intPtr = default(global::System.IntPtr);
+        global::System.RuntimeMethodHandle runtimeMethodHandle = default(global::System.RuntimeMethodHandle);
+        global::System.ModuleHandle p = GetThisModuleHandle();
+        runtimeMethodHandle = p.ResolveMethodHandle((int)(nint)methodToken);
+        intPtr = runtimeMethodHandle.GetFunctionPointer();
+        return (delegate*<void*>)intPtr.ToPointer();
+    }
+}
