@@ -11,6 +11,30 @@ internal partial class Module1
             jp((NativeRecord16B*)m);
         }
     }
+    internal unsafe static AecbDataRawTable* GetImpPtr(global::Autodesk.Aec.Building.ApplicationServices.DataRawTable value)
+    {
+        return value != null ? value.GetImpObj() : null;
+    }
+    internal unsafe static AecbDataQuery* GetImpPtr(global::Autodesk.Aec.Building.ApplicationServices.DataQuery value)
+    {
+        return value != null ? value.GetImpObj() : null;
+    }
+    internal unsafe static AecbDataPartLookup* GetImpPtr(global::Autodesk.Aec.Building.ApplicationServices.DataPartLookup value)
+    {
+        return value != null ? value.GetImpObj() : null;
+    }
+    internal unsafe static AecbDataRecord* GetImpPtr(global::Autodesk.Aec.Building.ApplicationServices.DataRecord value)
+    {
+        return value != null ? value.GetImpObj() : null;
+    }
+    internal unsafe static AecbDbBuildingServiceMember* GetImpPtr(global::Autodesk.Aec.Building.DatabaseServices.Member value)
+    {
+        return value != null ? (AecbDbBuildingServiceMember*)value.UnmanagedObject.ToPointer() : null;
+    }
+    internal unsafe static AecbDbFitting* GetImpPtr(global::Autodesk.Aec.Building.DatabaseServices.Fitting value)
+    {
+        return value != null ? (AecbDbFitting*)value.UnmanagedObject.ToPointer() : null;
+    }
     /// <summary>
     /// The text is read from the pointer up to its first null character.
     /// </summary>
@@ -141,17 +165,17 @@ internal partial class Module1
     /// Releases the block whose pointer is stored in the first word; the size passed to lp is fixed
     /// at 24.
     /// </summary>
-    internal unsafe static void ReleaseStringBuffer(NativeBlock16B* m)
+    internal unsafe static void ReleaseStringBuffer(NativeRecord16B* m)
     {
         lp(*(long*)m, 24);
     }
-    internal unsafe static void ReleaseTrackedBuffer(NativeBlock16A* m)
+    internal unsafe static void ReleaseTrackedBuffer(NativeRecord16A* m)
     {
         lp(*(long*)m, 24);
     }
     internal unsafe static void ReleaseRmStringArray(AecRmCStringArray* m)
     {
-        mi((NativeBlock24B*)m);
+        mi((NativeRecord24B*)m);
     }
     internal static int _AfxInitManaged()
     {
@@ -164,7 +188,7 @@ internal partial class Module1
     {
         _atexit_m(&nu);
     }
-    internal unsafe static PostRawDllMain* CallDllMainAttach(PostRawDllMain* m)
+    internal unsafe static PostDllMain* CallDllMainAttach(PostDllMain* m)
     {
         RawDllMain(0, 1, 0);
         return m;

@@ -36,6 +36,13 @@ namespace Autodesk.Aec.Building.ApplicationServices {
         }
     
         /// <summary>
+        /// A new wrapper over a deep copy of the native table; the copy is owned by the new wrapper.
+        /// </summary>
+        public virtual unsafe object Clone() {
+            return new DataCommonTable(new IntPtr(Module1.uw(GetImpObj())), true);
+        }
+    
+        /// <summary>
         /// Each property below reads or writes the native table directly on every access; nothing
         /// is cached on the managed side.
         /// </summary>
@@ -135,6 +142,15 @@ namespace Autodesk.Aec.Building.ApplicationServices {
             return Add(value);
         }
     
+        internal virtual unsafe void RemoveAll() {
+            while (GetCount() > 0)
+                Module1.vi(GetImpObj(), 0);
+        }
+    
+        void IDataRecordOperation.RemoveAll() {
+            RemoveAll();
+        }
+    
         /// <summary>
         /// Inserting at a position is not supported for records; callers get
         /// InvalidOperationException and must use Add.
@@ -230,6 +246,13 @@ namespace Autodesk.Aec.Building.ApplicationServices {
         /// </summary>
         protected internal DataExpandedTable(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete) : base(unmanagedPointer, autoDelete) {
             m_pDataRecords = null;
+        }
+    
+        public unsafe DataExpandedTable() : this(new IntPtr(Module1.vk()), true) {
+        }
+    
+        public override unsafe object Clone() {
+            return new DataExpandedTable(new IntPtr(Module1.uw(base.GetImpObj())), true);
         }
         
         /// <summary>

@@ -30,6 +30,38 @@ namespace Autodesk.Aec.Building.ApplicationServices {
         }
     
         /// <summary>
+        /// The list takes the field, so auto-delete is switched off; the new field is last, and the
+        /// type argument is ignored.
+        /// </summary>
+        internal virtual unsafe int Add(DataField value, DataFieldCollectionType type) {
+            Module1.kx(GetImpObj(), value.GetImpObj());
+            Interop.SetAutoDelete(value, false);
+            return GetCount(type) - 1;
+        }
+    
+        int IDataFieldOperation.Add(DataField value, DataFieldCollectionType type) {
+            return Add(value, type);
+        }
+    
+        /// <summary>
+        /// index may equal the count, which appends.
+        /// </summary>
+        internal virtual unsafe void Insert(int index, DataField value, DataFieldCollectionType type) {
+            int count = GetCount(type);
+            if ((index >= 0) && (index <= count)) {
+                Module1.kz(GetImpObj(), index, value.GetImpObj());
+                Interop.SetAutoDelete(value, false);
+            }
+            else {
+                throw new System.ArgumentOutOfRangeException("index");
+            }
+        }
+    
+        void IDataFieldOperation.Insert(int index, DataField value, DataFieldCollectionType type) {
+            Insert(index, value, type);
+        }
+    
+        /// <summary>
         /// The collection type argument is ignored; this list has only one set of fields, so every
         /// type acts on the same fields.
         /// </summary>
@@ -115,6 +147,13 @@ namespace Autodesk.Aec.Building.ApplicationServices {
     
         protected internal DataList(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete) : base(unmanagedPointer, autoDelete) {
             m_Fields = null;
+        }
+    
+        public unsafe DataList(Autodesk.Aec.Building.DatabaseServices.Context parameterContext, int parameterIndex) : this(new IntPtr(Module1.wg(parameterContext, parameterIndex)), true) {
+        }
+    
+        public unsafe object Clone() {
+            return new DataList(new IntPtr(Module1.wj(GetImpObj())), true);
         }
         
         /// <summary>

@@ -30,6 +30,23 @@ namespace Autodesk.Aec.Building.ApplicationServices {
     
         protected internal DataPartLookup(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete) : base(unmanagedPointer, autoDelete) {
         }
+    
+        public unsafe DataPartLookup() : this(new IntPtr(Module1.wy()), true) {
+        }
+    
+        public unsafe object Clone() {
+            return new DataPartLookup(new IntPtr(Module1.wz(GetImpObj())), true);
+        }
+        
+        [Category("DataPartLookup")]
+        public unsafe string Name {
+            get {
+                return Module1.xi(GetImpObj());
+            }
+            set {
+                Module1.xj(GetImpObj(), value);
+            }
+        }
         
         [Category("DataPartLookup")]
         public unsafe Autodesk.Aec.Building.DatabaseServices.Domain Domain {

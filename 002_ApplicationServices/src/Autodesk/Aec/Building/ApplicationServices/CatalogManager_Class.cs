@@ -23,6 +23,11 @@ namespace Autodesk.Aec.Building.ApplicationServices
 		{
 		}
 
+		public unsafe CatalogManager()
+			: this(new IntPtr(Module1.acc()), true)
+		{
+		}
+
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool ValidateMvPartWizardCompatibility(DataRawTable rawTable)
 		{

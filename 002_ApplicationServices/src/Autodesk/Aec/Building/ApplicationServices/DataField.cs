@@ -28,6 +28,10 @@ namespace Autodesk.Aec.Building.ApplicationServices
         protected internal DataField(System.IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.I1)]bool autoDelete) : base(unmanagedPointer, autoDelete)
         {
         }
+
+        public unsafe DataField(string name, Context context, int parameterIndex) : this(new System.IntPtr(Module1.kq(name, context, parameterIndex)), true)
+        {
+        }
         #endregion
 
         #region Methods
@@ -36,6 +40,11 @@ namespace Autodesk.Aec.Building.ApplicationServices
         {
             // The native field is cleared in place through vo.
             Module1.vo(this.GetImpObj());
+        }
+
+        public unsafe object Clone()
+        {
+            return new DataField(new System.IntPtr(Module1.kr(this.GetImpObj())), true);
         }
 		#endregion
 

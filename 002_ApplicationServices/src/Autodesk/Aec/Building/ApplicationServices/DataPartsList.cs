@@ -102,14 +102,30 @@ namespace Autodesk.Aec.Building.ApplicationServices {
             return Module1.xx(GetImpObj());
         }
     
-        /// <summary>
-        /// Find is not implemented in this class itself, even though the interface declares it.
-        /// </summary>
         int IDataPartLookupOperation.GetCount() {
             return GetDataPartLookupCount();
         }
     
+        /// <summary>
+        /// The first entry of that name, as a wrapper that does not own it, or null.
+        /// </summary>
+        internal virtual unsafe DataPartLookup FindDataPartLookup(string value) {
+            AecbDataPartLookup* pDataPartLookup = Module1.yd(GetImpObj(), value);
+            if (pDataPartLookup != null) {
+                IntPtr ip = new IntPtr(pDataPartLookup);
+                return new DataPartLookup(ip, false);
+            }
+            return null;
+        }
+    
+        DataPartLookup IDataPartLookupOperation.Find(string value) {
+            return FindDataPartLookup(value);
+        }
+    
         protected internal DataPartsList(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete) : base(unmanagedPointer, autoDelete) {
+        }
+    
+        public unsafe DataPartsList() : this(new IntPtr(Module1.ye()), true) {
         }
         
         /// <summary>

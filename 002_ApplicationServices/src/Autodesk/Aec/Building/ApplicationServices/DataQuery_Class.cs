@@ -34,6 +34,16 @@ namespace Autodesk.Aec.Building.ApplicationServices
 		{
 		}
 
+		public unsafe DataQuery()
+			: this(new IntPtr(Module1.zp()), true)
+		{
+		}
+
+		public unsafe object Clone()
+		{
+			return new DataQuery(new IntPtr(Module1.zn(this.GetImpObj())), true);
+		}
+
 		public unsafe void Clear()
 		{
 			// Resets the native query so that previously set domain, type and flags no longer
@@ -108,6 +118,11 @@ namespace Autodesk.Aec.Building.ApplicationServices
 				: 0) != 0;
 		}
 
+		public unsafe void SetConnectionType(int index, Autodesk.Aec.Building.DatabaseServices.ConnectionType type)
+		{
+			Module1.yy(this.GetImpObj(), index, (AecbEnums.ConnectionType)type);
+		}
+
 		public unsafe Autodesk.Aec.Building.DatabaseServices.ConnectionType GetConnectionType(int index)
 		{
 			// The native connection type value is cast straight to the managed enum, so both enums
@@ -167,6 +182,15 @@ namespace Autodesk.Aec.Building.ApplicationServices
 			{
 				Module1.yq(this.GetImpObj(), (AecbDataQuery.QueryFlagState)value);
 			}
+		}
+
+		/// <summary>
+		/// The query takes the field, keyed by its context and parameter index.
+		/// </summary>
+		public unsafe void AddSizeParameter(DataField sizeParameter)
+		{
+			Module1.yo(this.GetImpObj(), sizeParameter.GetImpObj());
+			Interop.SetAutoDelete(sizeParameter, false);
 		}
 
 		public unsafe void RemoveSizeParameter(Context context, int parameterIndex)

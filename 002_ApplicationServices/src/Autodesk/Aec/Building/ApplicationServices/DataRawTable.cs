@@ -479,6 +479,16 @@ namespace Autodesk.Aec.Building.ApplicationServices
 			m_ConstListSet = null;
 		}
 
+		public unsafe DataRawTable()
+			: this(new IntPtr(Module1.abi()), true)
+		{
+		}
+
+		public override unsafe object Clone()
+		{
+			return new DataRawTable(new IntPtr(Module1.uw(base.GetImpObj())), true);
+		}
+
 		[Category("DataRawTable")]
 		public unsafe int ParameterCount
 		{

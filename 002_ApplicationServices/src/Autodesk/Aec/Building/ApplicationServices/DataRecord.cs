@@ -127,8 +127,53 @@ namespace Autodesk.Aec.Building.ApplicationServices
             return this.GetCount(type);
         }
 
+        /// <summary>
+        /// The first field that fits comes back as a non-owning wrapper, or null when none does.
+        /// </summary>
+        internal virtual unsafe DataField FindByName(string name, [MarshalAs(UnmanagedType.I1)]bool caseSensitive)
+        {
+            AecbDataField* pField = Module1.ty(GetImpObj(), name, caseSensitive);
+            return (pField != null) ? new DataField(new IntPtr(pField), false) : null;
+        }
+
+        DataField IDataFieldOperation.FindByName(string name, bool caseSensitive)
+        {
+            return this.FindByName(name, caseSensitive);
+        }
+
+        internal virtual unsafe DataField FindByContext(Autodesk.Aec.Building.DatabaseServices.Context context)
+        {
+            AecbDataField* pField = Module1.tz(GetImpObj(), context);
+            return (pField != null) ? new DataField(new IntPtr(pField), false) : null;
+        }
+
+        DataField IDataFieldOperation.FindByContext(Autodesk.Aec.Building.DatabaseServices.Context context)
+        {
+            return this.FindByContext(context);
+        }
+
+        internal virtual unsafe DataField FindByContextAndIndex(Autodesk.Aec.Building.DatabaseServices.Context context, int index)
+        {
+            AecbDataField* pField = Module1.ua(GetImpObj(), context, index);
+            return (pField != null) ? new DataField(new IntPtr(pField), false) : null;
+        }
+
+        DataField IDataFieldOperation.FindByContextAndIndex(Autodesk.Aec.Building.DatabaseServices.Context context, int index)
+        {
+            return this.FindByContextAndIndex(context, index);
+        }
+
+        public unsafe object Clone()
+        {
+            return new DataRecord(new IntPtr(Module1.abj(GetImpObj())), true);
+        }
+
         #region Constructors
         protected internal  DataRecord(System.IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.I1)]bool autoDelete) : base(unmanagedPointer, autoDelete)
+        {
+        }
+
+        public unsafe DataRecord() : this(new System.IntPtr(Module1.abk()), true)
         {
         }
 

@@ -64,6 +64,8 @@ namespace Autodesk.Aec.Building.ApplicationServices.Utilities
 
 namespace b
 {
+   using Exception = System.Exception;
+
    /// <summary>
    /// Serializable, with the protected serialization constructor, so the exception can cross
    /// AppDomain boundaries during a failed module load.
@@ -580,6 +582,16 @@ internal struct AecbDataPartsList // sizeof = 48
 internal struct AecbDataQuery // sizeof = 224
 {
    private long storage;
+
+   /// <summary>
+   /// Values match the managed QueryFlagState.
+   /// </summary>
+   internal enum QueryFlagState // : int
+   {
+      IgnoreFlag = 0,
+      FindOnlyTrue = 1,
+      FindOnlyFalse = 2,
+   };
 };
 
 [System.Runtime.CompilerServices.NativeCppClassAttribute]
@@ -699,6 +711,45 @@ internal struct AecbEnumDataList // sizeof = 24
 internal struct NativeRecord24B // sizeof = 24
 {
    private long storage;
+};
+
+[System.Runtime.CompilerServices.NativeCppClassAttribute]
+[System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 8)]
+internal struct NativeHandle // sizeof = 8
+{
+   private long storage;
+};
+
+[System.Runtime.CompilerServices.NativeCppClassAttribute]
+[System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 24)]
+internal struct NativeBlock24C // sizeof = 24
+{
+   private long storage;
+};
+
+[System.Runtime.CompilerServices.NativeCppClassAttribute]
+[System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 1)]
+internal struct ConnectionTypeAllocator // sizeof = 1
+{
+   private byte storage;
+};
+
+[System.Runtime.CompilerServices.NativeCppClassAttribute]
+[System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 1)]
+internal struct AecbEnums // sizeof = 1
+{
+   private byte storage;
+
+   /// <summary>
+   /// Values match the managed ConnectionType.
+   /// </summary>
+   internal enum ConnectionType // : int
+   {
+      Undefined = 0,
+      Flanged = 1,
+      Welded = 2,
+      Threaded = 3,
+   };
 };
 
 [System.Runtime.CompilerServices.NativeCppClassAttribute]
@@ -939,7 +990,31 @@ namespace b
    {
       private long storage;
    };
+
+   /// <summary>
+   /// How far a step of loading or unloading the module has gone.
+   /// </summary>
+   internal enum Progress // : int
+   {
+      NotStarted = 0,
+      Started = 1,
+      Finished = 2,
+   };
+
+   /// <summary>
+   /// Marks this module, so that its handle can be found from a type.
+   /// </summary>
+   internal class ThisModule
+   {
+   }
 }
+
+internal enum __scrt_native_startup_state // : int
+{
+   __scrt_native_startup_not_started = 0,
+   __scrt_native_startup_initializing = 1,
+   __scrt_native_startup_initialized = 2,
+};
 
 namespace ATL
 {
