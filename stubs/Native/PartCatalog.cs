@@ -237,7 +237,7 @@ internal partial class Module1
     internal static unsafe AecbDataField* kr(AecbDataField* p) => Ptr<AecbDataField>(N<NField>(p).Copy());
     internal static unsafe void vo(AecbDataField* p) => N<NField>(p).Value = null;
     internal static unsafe bool ks(AecbDataField* p) => N<NField>(p).IsCalculationVBFunction;
-    internal static unsafe void kp(AecbDataField* p, double value, bool isVBFunction) => N<NField>(p).Value = value;
+    internal static unsafe void kp(AecbDataField* p, double value, bool option) => N<NField>(p).Value = value;
     internal static unsafe void kp(AecbDataField* p, int value) => N<NField>(p).Value = value;
     internal static unsafe void kp(AecbDataField* p, bool value) => N<NField>(p).Value = value;
     internal static unsafe void kn(AecbDataField* p, bool value) => N<NField>(p).AllowOverride = value;
