@@ -47,6 +47,7 @@ public class Part2JobTests
         Assert.Equal(2, table.BasicTable.Count);
         table.BasicTable.Clear();
         Assert.Equal(0, table.BasicTable.Count);
+        table.BasicTable.CopyTo(new DataRecord[0], 0);
     }
 
     [Fact]
@@ -127,6 +128,7 @@ public class Part2JobTests
         Assert.Equal(Context.Diameter, table.ConstListSet[0].ParameterContext);
         table.ConstListSet.Clear();
         Assert.Equal(0, table.ConstListSet.Count);
+        table.ConstListSet.CopyTo(new DataList[0], 0);
     }
 
     [Fact]
@@ -196,6 +198,7 @@ public class Part2JobTests
         record.DataFields.CopyTo(copy, 1);
         Assert.Null(copy[0]);
         Assert.Equal(2, record.DataFields.IndexOf(copy[3]));
+        new DataRecord().DataFields.CopyTo(new DataField[0], 0);
 
         var clone = (DataRecord)record.Clone();
         record.DataFields.Remove(length);
@@ -296,6 +299,7 @@ public class Part2JobTests
         Assert.Equal("Cap", parts.DataParts[0].Name);
         parts.DataParts.Clear();
         Assert.Equal(0, parts.DataParts.Count);
+        parts.DataParts.CopyTo(new DataPartLookup[0], 0);
     }
 
     [Fact]

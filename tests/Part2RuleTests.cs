@@ -108,7 +108,6 @@ public class Part2RuleTests
         Assert.Throws<ArgumentNullException>(() => record.DataFields.CopyTo(null, 0));
         Assert.Throws<ArgumentOutOfRangeException>(() => record.DataFields.CopyTo(new DataField[2], 1));
         Assert.Throws<ArgumentOutOfRangeException>(() => record.DataFields.CopyTo(new DataField[2], 2));
-        Assert.Throws<ArgumentOutOfRangeException>(() => new DataRecord().DataFields.CopyTo(new DataField[0], 0));
         Assert.Throws<ArgumentException>(() => ((System.Collections.ICollection)record.DataFields).CopyTo(new DataField[2, 2], 0));
 
         var parts = new DataPartsList();

@@ -309,8 +309,7 @@ namespace Autodesk.Aec.Building.ApplicationServices {
         }
     
         /// <summary>
-        /// Uses the same bounds rules as the part lookup collection, so an empty source still needs
-        /// an array with at least one element.
+        /// Uses the same bounds rules as the part lookup collection.
         /// </summary>
         void System.Collections.ICollection.CopyTo(System.Array array, int index) {
             if (null == array)
@@ -319,7 +318,7 @@ namespace Autodesk.Aec.Building.ApplicationServices {
                 throw new System.ArgumentException("array->Rank != 1");
             if (index < 0)
                 throw new System.ArgumentOutOfRangeException("start");
-            if (index >= array.Length)
+            if (index > array.Length)
                 throw new System.ArgumentOutOfRangeException("start");
             if ((Count + index) > array.Length)
                 throw new System.ArgumentOutOfRangeException("start");

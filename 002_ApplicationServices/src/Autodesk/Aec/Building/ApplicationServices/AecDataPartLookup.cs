@@ -171,9 +171,7 @@ namespace Autodesk.Aec.Building.ApplicationServices {
             // name "start" to match the public CopyTo overload.
             if (index < 0)
                 throw new System.ArgumentOutOfRangeException("start");
-            // This check also rejects copying an empty collection into an empty array, because
-            // index 0 is not less than a length of 0.
-            if (index >= array.Length)
+            if (index > array.Length)
                 throw new System.ArgumentOutOfRangeException("start");
             if ((Count + index) > array.Length)
                 throw new System.ArgumentOutOfRangeException("start");

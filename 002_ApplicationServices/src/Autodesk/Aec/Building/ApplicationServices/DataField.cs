@@ -175,8 +175,7 @@ namespace Autodesk.Aec.Building.ApplicationServices
                 throw new ArgumentOutOfRangeException("start");
             }
 
-            // Any start at or past the array length is refused, even when the collection is empty.
-            if (index >= array.Length)
+            if (index > array.Length)
             {
                 throw new ArgumentOutOfRangeException("start");
             }

@@ -237,7 +237,7 @@ namespace Autodesk.Aec.Building.ApplicationServices
                 throw new ArgumentOutOfRangeException("start");
             }
 
-            if (index >= array.Length)
+            if (index > array.Length)
             {
                 throw new ArgumentOutOfRangeException("start");
             }
