@@ -27,10 +27,9 @@ internal class DataListCollectionEnumerator : IEnumerator
 			// re-read, so concurrent removal can invalidate the position.
 			if (m_i >= 0)
 			{
-				int i = m_i;
-				if (i < m_col.Count)
+				if (m_i < m_col.Count)
 				{
-					return m_col[i];
+					return m_col[m_i];
 				}
 			}
 			throw new InvalidOperationException();
@@ -48,7 +47,7 @@ internal class DataListCollectionEnumerator : IEnumerator
 	public virtual bool MoveNext()
 	{
 		m_i++;
-		return (byte)((m_i < m_col.Count) ? 1 : 0) != 0;
+		return m_i < m_col.Count;
 	}
 
 	public virtual void Reset()

@@ -27,10 +27,9 @@ internal class DataPartLookupCollectionEnumerator : IEnumerator
 			// collection count, and throws otherwise.
 			if (m_i >= 0)
 			{
-				int i = m_i;
-				if (i < m_col.Count)
+				if (m_i < m_col.Count)
 				{
-					return m_col[i];
+					return m_col[m_i];
 				}
 			}
 			throw new InvalidOperationException();
@@ -49,7 +48,7 @@ internal class DataPartLookupCollectionEnumerator : IEnumerator
 		// The index is incremented even past the end, so further MoveNext calls keep returning
 		// false until Reset.
 		m_i++;
-		return (byte)((m_i < m_col.Count) ? 1 : 0) != 0;
+		return m_i < m_col.Count;
 	}
 
 	public virtual void Reset()

@@ -60,9 +60,7 @@ namespace Autodesk.Aec.Building.ApplicationServices {
         public unsafe bool CustomSizingFlag {
             [return: MarshalAs(UnmanagedType.U1)]
             get {
-                // The ternary normalizes the native boolean to a strict true or false before it is
-                // marshaled back as a one-byte value.
-                return Module1.us(GetImpObj()) ? true : false;
+                return Module1.us(GetImpObj());
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set {
@@ -74,7 +72,7 @@ namespace Autodesk.Aec.Building.ApplicationServices {
         public unsafe bool PersistentPathsRelativeToCatalog {
             [return: MarshalAs(UnmanagedType.U1)]
             get {
-                return Module1.uo(GetImpObj()) ? true : false;
+                return Module1.uo(GetImpObj());
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set {
@@ -86,7 +84,7 @@ namespace Autodesk.Aec.Building.ApplicationServices {
         public unsafe bool ParameterSortingEnabled {
             [return: MarshalAs(UnmanagedType.U1)]
             get {
-                return Module1.un(GetImpObj()) ? true : false;
+                return Module1.un(GetImpObj());
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set {
@@ -98,7 +96,7 @@ namespace Autodesk.Aec.Building.ApplicationServices {
         public unsafe bool FileMigrateFlag {
             [return: MarshalAs(UnmanagedType.U1)]
             get {
-                return Module1.uq(GetImpObj()) ? true : false;
+                return Module1.uq(GetImpObj());
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set {
@@ -183,10 +181,9 @@ namespace Autodesk.Aec.Building.ApplicationServices {
             if ((index >= 0) && (index < count)) {
                 AecbDataRecord* pDataRecord = Module1.vh(GetImpObj(), index);
                 if (pDataRecord != null) {
-                    IntPtr ip = new IntPtr(pDataRecord);
                     // The record wrapper is created with auto-delete off because the table still
                     // owns the record. The wrapper is only valid as long as the table keeps it.
-                    return new DataRecord(ip, false);
+                    return new DataRecord(new IntPtr(pDataRecord), false);
                 }
                 return null;
             }

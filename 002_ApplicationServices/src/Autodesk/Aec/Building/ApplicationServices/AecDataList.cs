@@ -94,8 +94,7 @@ namespace Autodesk.Aec.Building.ApplicationServices {
             if ((index >= 0) && (index < count)) {
                 AecbDataField* pField = Module1.kw(GetImpObj(), index);
                 if (pField != null) {
-                    IntPtr ip = new IntPtr(pField);
-                    return new DataField(ip, false);
+                    return new DataField(new IntPtr(pField), false);
                 }
                 return null;
             }
@@ -202,8 +201,7 @@ namespace Autodesk.Aec.Building.ApplicationServices {
             get {
                 AecbDataField* pField = Module1.wb(GetImpObj());
                 if (pField != null) {
-                    IntPtr ip = new IntPtr(pField);
-                    return new DataField(ip, false);
+                    return new DataField(new IntPtr(pField), false);
                 }
                 return null;
             }
@@ -228,7 +226,7 @@ namespace Autodesk.Aec.Building.ApplicationServices {
         public unsafe bool IsRangeList {
             [return: MarshalAs(UnmanagedType.U1)]
             get {
-                return Module1.vy(GetImpObj()) ? true : false;
+                return Module1.vy(GetImpObj());
             }
         }
         
@@ -236,7 +234,7 @@ namespace Autodesk.Aec.Building.ApplicationServices {
         public unsafe bool IsRangeStepList {
             [return: MarshalAs(UnmanagedType.U1)]
             get {
-                return Module1.vx(GetImpObj()) ? true : false;
+                return Module1.vx(GetImpObj());
             }
         }
         
@@ -290,7 +288,7 @@ namespace Autodesk.Aec.Building.ApplicationServices {
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool RePopulateRangeList() {
-            return Module1.vs(GetImpObj()) ? true : false;
+            return Module1.vs(GetImpObj());
         }
     }
     
@@ -323,7 +321,7 @@ namespace Autodesk.Aec.Building.ApplicationServices {
             if ((Count + index) > array.Length)
                 throw new System.ArgumentOutOfRangeException("start");
             for (int i = 0; i < Count; i++)
-                array.SetValue(this[i], (System.Int32)(i + index));
+                array.SetValue(this[i], i + index);
         }
     
         object System.Collections.ICollection.SyncRoot {
@@ -408,7 +406,7 @@ namespace Autodesk.Aec.Building.ApplicationServices {
         }
         
         public IEnumerator GetEnumerator() {
-            return (IEnumerator) new DataListCollectionEnumerator(this);
+            return new DataListCollectionEnumerator(this);
         }
     
         public DataList this[int index] {

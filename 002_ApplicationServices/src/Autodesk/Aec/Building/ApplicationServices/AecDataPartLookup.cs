@@ -72,7 +72,7 @@ namespace Autodesk.Aec.Building.ApplicationServices {
         public unsafe bool AutoLayout {
             [return: MarshalAs(UnmanagedType.U1)]
             get {
-                return Module1.xg(GetImpObj()) ? true : false;
+                return Module1.xg(GetImpObj());
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set {
@@ -84,7 +84,7 @@ namespace Autodesk.Aec.Building.ApplicationServices {
         public unsafe bool Placeholder {
             [return: MarshalAs(UnmanagedType.U1)]
             get {
-                return Module1.xe(GetImpObj()) ? true : false;
+                return Module1.xe(GetImpObj());
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set {
@@ -96,7 +96,7 @@ namespace Autodesk.Aec.Building.ApplicationServices {
         public unsafe bool Eccentricity {
             [return: MarshalAs(UnmanagedType.U1)]
             get {
-                return Module1.xc(GetImpObj()) ? true : false;
+                return Module1.xc(GetImpObj());
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set {
@@ -108,7 +108,7 @@ namespace Autodesk.Aec.Building.ApplicationServices {
         public unsafe bool Hidden {
             [return: MarshalAs(UnmanagedType.U1)]
             get {
-                return Module1.xa(GetImpObj()) ? true : false;
+                return Module1.xa(GetImpObj());
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set {
@@ -176,7 +176,7 @@ namespace Autodesk.Aec.Building.ApplicationServices {
             if ((Count + index) > array.Length)
                 throw new System.ArgumentOutOfRangeException("start");
             for (int i = 0; i < Count; i++)
-                array.SetValue(this[i], (System.Int32)(i + index));
+                array.SetValue(this[i], i + index);
         }
     
         /// <summary>
@@ -281,7 +281,7 @@ namespace Autodesk.Aec.Building.ApplicationServices {
         /// also changes what is visited.
         /// </summary>
         public IEnumerator GetEnumerator() {
-            return (IEnumerator) new DataPartLookupCollectionEnumerator(this);
+            return new DataPartLookupCollectionEnumerator(this);
         }
     
         /// <summary>

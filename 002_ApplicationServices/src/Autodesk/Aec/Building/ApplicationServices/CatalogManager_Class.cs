@@ -96,9 +96,8 @@ namespace Autodesk.Aec.Building.ApplicationServices
 		public static unsafe void SetEngineeringData(Member member, DataRecord record)
 		{
 			AecbDataRecord* pInDataRecord = Module1.GetImpPtr(record);
-			AecbDbBuildingServiceMember* impPtr = Module1.GetImpPtr(member);
-			AecbDbBuildingServiceMember* pInBuildingServiceMember = impPtr;
-			Acad.ErrorStatus errorStatus = ((impPtr != null)
+			AecbDbBuildingServiceMember* pInBuildingServiceMember = Module1.GetImpPtr(member);
+			Acad.ErrorStatus errorStatus = ((pInBuildingServiceMember != null)
 				? Module1.tc(pInBuildingServiceMember, bInheritFromArchetype: true, bPerformCatalogLookup: true, pInDataRecord)
 				: Acad.ErrorStatus.eNullEntityPointer);
 			Interop.Check((int)errorStatus);

@@ -57,16 +57,7 @@ namespace Autodesk.Aec.Building.ApplicationServices
 			[return: MarshalAs(UnmanagedType.I1)]
 			get
 			{
-				int i;
-				if (Module1.ks(this.GetImpObj()))
-				{
-					i = 1;
-				}
-				else
-				{
-					i = 0;
-				}
-				return i != 0;
+				return Module1.ks(this.GetImpObj());
 			}
 		}
 
@@ -119,16 +110,7 @@ namespace Autodesk.Aec.Building.ApplicationServices
 			[return: MarshalAs(UnmanagedType.I1)]
 			get
 			{
-				int i;
-				if (Module1.km(this.GetImpObj()))
-				{
-					i = 1;
-				}
-				else
-				{
-					i = 0;
-				}
-				return i != 0;
+				return Module1.km(this.GetImpObj());
 			}
 		}
 
@@ -229,7 +211,7 @@ namespace Autodesk.Aec.Building.ApplicationServices
         public bool Contains(DataField value)
         {
             // Membership is decided by IndexOf, so a null value is never contained.
-            return IndexOf(value) == -1 ? false : true;
+            return IndexOf(value) != -1;
         }
 
         [return: MarshalAs(UnmanagedType.I1)]

@@ -86,8 +86,7 @@ namespace Autodesk.Aec.Building.ApplicationServices {
             if ((index >= 0) && (index < count)) {
                 AecbDataPartLookup* pDataPartLookup = Module1.xy(GetImpObj(), index);
                 if (pDataPartLookup != null) {
-                    IntPtr ip = new IntPtr(pDataPartLookup);
-                    return new DataPartLookup(ip, false);
+                    return new DataPartLookup(new IntPtr(pDataPartLookup), false);
                 }
                 return null;
             }
@@ -112,8 +111,7 @@ namespace Autodesk.Aec.Building.ApplicationServices {
         internal virtual unsafe DataPartLookup FindDataPartLookup(string value) {
             AecbDataPartLookup* pDataPartLookup = Module1.yd(GetImpObj(), value);
             if (pDataPartLookup != null) {
-                IntPtr ip = new IntPtr(pDataPartLookup);
-                return new DataPartLookup(ip, false);
+                return new DataPartLookup(new IntPtr(pDataPartLookup), false);
             }
             return null;
         }

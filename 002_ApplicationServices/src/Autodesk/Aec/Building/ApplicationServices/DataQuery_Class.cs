@@ -93,11 +93,7 @@ namespace Autodesk.Aec.Building.ApplicationServices
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool IsPortShapeSet(int index)
 		{
-			// The native bool is narrowed to one byte and compared with zero, so any nonzero
-			// native result reads as true.
-			return (byte)(Module1.zd(this.GetImpObj(), index)
-				? 1
-				: 0) != 0;
+			return Module1.zd(this.GetImpObj(), index);
 		}
 
 		public unsafe Autodesk.Aec.Building.DatabaseServices.BuiltInShape GetPortShape(int portIndex)
@@ -113,9 +109,7 @@ namespace Autodesk.Aec.Building.ApplicationServices
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool IsConnectionTypeSet(int index)
 		{
-			return (byte)(Module1.za(this.GetImpObj(), index)
-				? 1
-				: 0) != 0;
+			return Module1.za(this.GetImpObj(), index);
 		}
 
 		public unsafe void SetConnectionType(int index, Autodesk.Aec.Building.DatabaseServices.ConnectionType type)

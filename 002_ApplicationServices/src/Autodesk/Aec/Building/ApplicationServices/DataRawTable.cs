@@ -73,13 +73,9 @@ namespace Autodesk.Aec.Building.ApplicationServices
 		/// </summary>
 		internal virtual unsafe void RemoveAllDataRecord()
 		{
-			if (Module1.abf(this.GetImpObj()) > 0)
+			while (Module1.abf(this.GetImpObj()) > 0)
 			{
-				do
-				{
-					Module1.abe(this.GetImpObj(), 0);
-				}
-				while (Module1.abf(this.GetImpObj()) > 0);
+				Module1.abe(this.GetImpObj(), 0);
 			}
 		}
 
@@ -115,8 +111,7 @@ namespace Autodesk.Aec.Building.ApplicationServices
 			{
 				return null;
 			}
-			IntPtr intPtr = new IntPtr(ptr);
-			return new DataRecord(intPtr, false);
+			return new DataRecord(new IntPtr(ptr), false);
 		}
 
 		DataRecord IDataRecordOperation.GetAt(int index)
@@ -252,13 +247,9 @@ namespace Autodesk.Aec.Building.ApplicationServices
 				dataFieldCollection = CalculateSet;
 				break;
 			}
-			if (dataFieldCollection != null && dataFieldCollection.Count != 0)
+			while (dataFieldCollection != null && dataFieldCollection.Count != 0)
 			{
-				do
-				{
-					dataFieldCollection.RemoveAt(0);
-				}
-				while (dataFieldCollection.Count != 0);
+				dataFieldCollection.RemoveAt(0);
 			}
 		}
 
@@ -315,8 +306,7 @@ namespace Autodesk.Aec.Building.ApplicationServices
 			{
 				return null;
 			}
-			IntPtr intPtr = new IntPtr(ptr);
-			return new DataField(intPtr, false);
+			return new DataField(new IntPtr(ptr), false);
 		}
 
 		DataField IDataFieldOperation.GetAt(int index, DataFieldCollectionType type)
@@ -411,13 +401,9 @@ namespace Autodesk.Aec.Building.ApplicationServices
 
 		internal virtual unsafe void RemoveAllDataList()
 		{
-			if (Module1.aaq(this.GetImpObj()) > 0)
+			while (Module1.aaq(this.GetImpObj()) > 0)
 			{
-				do
-				{
-					Module1.aap(this.GetImpObj(), 0);
-				}
-				while (Module1.aaq(this.GetImpObj()) > 0);
+				Module1.aap(this.GetImpObj(), 0);
 			}
 		}
 
@@ -448,8 +434,7 @@ namespace Autodesk.Aec.Building.ApplicationServices
 			{
 				return null;
 			}
-			IntPtr intPtr = new IntPtr(ptr);
-			return new DataList(intPtr, false);
+			return new DataList(new IntPtr(ptr), false);
 		}
 
 		DataList IDataListOperation.GetAt(int index)
@@ -555,17 +540,13 @@ namespace Autodesk.Aec.Building.ApplicationServices
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool CopyAndAppendRecordToBasicTable(int position)
 		{
-			return (byte)(Module1.aag(this.GetImpObj(), position)
-				? 1
-				: 0) != 0;
+			return Module1.aag(this.GetImpObj(), position);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool CopyAndAppendFieldToAllBasicTableRecords(DataField field)
 		{
-			return (byte)(Module1.aaf(this.GetImpObj(), field.GetImpObj())
-				? 1
-				: 0) != 0;
+			return Module1.aaf(this.GetImpObj(), field.GetImpObj());
 		}
 
 		[Category("DataRawTable")]
@@ -610,9 +591,7 @@ namespace Autodesk.Aec.Building.ApplicationServices
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool DeleteFieldsByContextAndIndex(Context parameterContext, int parameterIndex)
 		{
-			return (byte)(Module1.aad(this.GetImpObj(), parameterContext, parameterIndex)
-				? 1
-				: 0) != 0;
+			return Module1.aad(this.GetImpObj(), parameterContext, parameterIndex);
 		}
 
 		public unsafe int GetNextFreeParameterIndex(Context parameterContext)
@@ -632,9 +611,7 @@ namespace Autodesk.Aec.Building.ApplicationServices
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool IsParameterUniqueOkToAdd(Context parameterContext, int parameterIndex)
 		{
-			return (byte)(Module1.zq(this.GetImpObj(), parameterContext, parameterIndex)
-				? 1
-				: 0) != 0;
+			return Module1.zq(this.GetImpObj(), parameterContext, parameterIndex);
 		}
 	}
 }
