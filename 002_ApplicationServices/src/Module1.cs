@@ -120,7 +120,6 @@ internal partial class Module1
     internal unsafe static void DeallocateConnectionTypes(ConnectionTypeAllocator* m, AecbEnums.ConnectionType* _Ptr, ulong _Count)
     {
         lp(_Ptr, _Count * 4);
-        return;
     }
     /// <summary>
     /// This is the largest count whose byte size (count * 4) still fits in 64 bits:
@@ -139,9 +138,9 @@ internal partial class Module1
         ulong p = _Count * 4;
         // Above the limit, count * 4 would wrap to a small number. The size is forced to the
         // maximum unsigned value so the allocation cannot succeed with a too-small block.
-        if ((ulong)4611686018427387903 < _Count)
+        if (4611686018427387903 < _Count)
         {
-            p = 18446744073709551615;
+            p = ulong.MaxValue;
         }
         void* result;
         if (p >= 4096)
@@ -208,19 +207,19 @@ internal partial class Module1
     }
     internal static void ThrowNestedLoadFailure(global::System.Exception innerException, global::System.Exception nestedException)
     {
-        throw new global::b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+        throw new global::CrtImplementationDetails.ModuleLoadExceptionHandlerException(global::CrtImplementationDetails.ModuleLoadException.Nested, innerException, nestedException);
     }
     internal static void ThrowModuleLoadFailure(string errorMessage)
     {
-        throw new global::b.ModuleLoadException(errorMessage);
+        throw new global::CrtImplementationDetails.ModuleLoadException(errorMessage);
     }
     internal static void ThrowModuleLoadFailure(string errorMessage, global::System.Exception innerException)
     {
-        throw new global::b.ModuleLoadException(errorMessage, innerException);
+        throw new global::CrtImplementationDetails.ModuleLoadException(errorMessage, innerException);
     }
     internal static void AddUninitializeHandler(global::System.EventHandler handler)
     {
-        global::b.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+        global::CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
     }
     /// <summary>
     /// True only when the native DllMain reason is above 1, meaning outside process attach and
@@ -242,57 +241,49 @@ internal partial class Module1
     {
         // Native exit is needed when one startup path reports done without its flag set, or when
         // native startup never began on the other path.
-        if ((om() && !ij) || (oo() && !iq && __scrt_current_native_startup_state == __scrt_native_startup_state.__scrt_native_startup_not_started))
-        {
-            return true;
-        }
-        else
-        {
-            return false;
-        }
+        return (om() && !ij) || (oo() && !iq && __scrt_current_native_startup_state == __scrt_native_startup_state.__scrt_native_startup_not_started);
     }
     internal static bool GetNativeInitFlag()
     {
         return ih;
     }
-    internal static void ResetPendingFlag()
+    internal static void ResetEnteredFlag()
     {
-        LockCount = 0;
+        Entered = 0;
     }
     internal static void ResetUnloadGuard()
     {
-        InitCount = 0;
+        UnloadGuard = 0;
     }
-    internal static void ClearRaisedFlag()
+    internal static void ClearInitializedFlag()
     {
         IsInitialized = false;
     }
     internal static void ResetLoadProgress()
     {
-        PendingProgress = default(global::b.Progress);
+        LoadProgress = default(global::CrtImplementationDetails.Progress);
     }
     internal static void ResetCleanupProgress()
     {
-        CurrentProgress = default(global::b.Progress);
+        CleanupProgress = default(global::CrtImplementationDetails.Progress);
     }
     internal static void ResetUnloadProgress()
     {
-        RetiredProgress = default(global::b.Progress);
+        UnloadProgress = default(global::CrtImplementationDetails.Progress);
     }
     internal static void ResetRegistrationProgress()
     {
-        DefaultProgress = default(global::b.Progress);
+        RegistrationProgress = default(global::CrtImplementationDetails.Progress);
     }
     [global::System.Security.SecuritySafeCritical]
-    internal unsafe static void ReportAppDomainInitFailure(global::b.LanguageSupport* m)
+    internal unsafe static void ReportAppDomainInitFailure(global::CrtImplementationDetails.LanguageSupport* m)
     {
         SetErrorMessage((NativeRecord8A*)m, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         os();
-        return;
     }
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::System.Security.SecurityCritical]
-    internal unsafe static void ReportUnloadRegistrationFailure(global::b.LanguageSupport* m)
+    internal unsafe static void ReportUnloadRegistrationFailure(global::CrtImplementationDetails.LanguageSupport* m)
     {
         SetErrorMessage((NativeRecord8A*)m, "The C++ module failed to load during registration for the unload events.\n");
         AddUninitializeHandler(new global::System.EventHandler(OnModuleUnloading));
@@ -301,7 +292,6 @@ internal partial class Module1
     internal static void InvokeAppExitCallback()
     {
         _app_exit_callback();
-        return;
     }
     [global::System.Security.SecurityCritical]
     internal unsafe static int RunNativeExitCallbacks(void* cookie)
@@ -322,35 +312,34 @@ internal partial class Module1
     [global::System.Runtime.ConstrainedExecution.PrePrepareMethod]
     [global::System.Runtime.ConstrainedExecution.ReliabilityContract(global::System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, global::System.Runtime.ConstrainedExecution.Cer.Success)]
     [global::System.Security.SecurityCritical]
-    internal static void OnModuleUnloading(object A_0, global::System.EventArgs A_1)
+    internal static void OnModuleUnloading(object source, global::System.EventArgs arguments)
     {
-        // Interlocked.Exchange lets only the first unload event through while LockCount is
-        // nonzero. Later events see InitCount 1 and return.
-        if (LockCount != 0 && global::System.Threading.Interlocked.Exchange(ref InitCount, 1) == 0)
+        // Interlocked.Exchange lets only the first unload event through while Entered is
+        // nonzero. Later events see UnloadGuard 1 and return.
+        if (Entered != 0 && global::System.Threading.Interlocked.Exchange(ref UnloadGuard, 1) == 0)
         {
             // ik counts loaded instances. Only the call that brings it to zero runs pj after the
             // app exit callbacks.
-            bool m = global::System.Threading.Interlocked.Decrement(ref ik) == 0;
+            bool lastInstance = global::System.Threading.Interlocked.Decrement(ref ik) == 0;
             InvokeAppExitCallback();
-            if (m)
+            if (lastInstance)
             {
                 pj();
             }
         }
-        return;
     }
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::System.Runtime.ConstrainedExecution.ReliabilityContract(global::System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, global::System.Runtime.ConstrainedExecution.Cer.Success)]
     [global::System.Security.SecurityCritical]
-    internal unsafe static void CleanupFailedLoad(global::b.LanguageSupport* m, global::System.Exception innerException)
+    internal unsafe static void CleanupFailedLoad(global::CrtImplementationDetails.LanguageSupport* m, global::System.Exception innerException)
     {
         // This runs while a load failure is being handled. Any exception here is wrapped together
         // with the original one, so neither is lost.
         try
         {
-            bool t = global::System.Threading.Interlocked.Decrement(ref ik) == 0;
+            bool lastInstance = global::System.Threading.Interlocked.Decrement(ref ik) == 0;
             InvokeAppExitCallback();
-            if (t)
+            if (lastInstance)
             {
                 pj();
             }
@@ -363,28 +352,26 @@ internal partial class Module1
         {
             ThrowNestedLoadFailure(innerException, null);
         }
-        return;
     }
     [global::System.Security.SecurityCritical]
-    internal unsafe static global::b.LanguageSupport* CreateErrorHandle(global::b.LanguageSupport* m)
+    internal unsafe static global::CrtImplementationDetails.LanguageSupport* CreateErrorHandle(global::CrtImplementationDetails.LanguageSupport* m)
     {
         AllocateErrorHandle((NativeRecord8A*)m);
         return m;
     }
     [global::System.Security.SecurityCritical]
-    internal unsafe static void ReleaseErrorHandle(global::b.LanguageSupport* m)
+    internal unsafe static void ReleaseErrorHandle(global::CrtImplementationDetails.LanguageSupport* m)
     {
         FreeErrorHandle((NativeRecord8A*)m);
-        return;
     }
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::System.Runtime.ConstrainedExecution.ReliabilityContract(global::System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, global::System.Runtime.ConstrainedExecution.Cer.Success)]
     [global::System.Security.SecurityCritical]
-    internal unsafe static void LoadNativeModule(global::b.LanguageSupport* m)
+    internal unsafe static void LoadNativeModule(global::CrtImplementationDetails.LanguageSupport* m)
     {
-        // t records whether ik was incremented, so the catch blocks undo the count only when it
-        // was raised.
-        bool t = false;
+        // countRaised records whether ik was incremented, so the catch blocks undo the count only
+        // when it was raised.
+        bool countRaised = false;
         global::System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
@@ -400,13 +387,13 @@ internal partial class Module1
             finally
             {
                 global::System.Threading.Interlocked.Increment(ref ik);
-                t = true;
+                countRaised = true;
             }
             pg(m);
         }
         catch (global::System.Exception ex)
         {
-            if (t)
+            if (countRaised)
             {
                 CleanupFailedLoad(m, ex);
             }
@@ -415,13 +402,12 @@ internal partial class Module1
         }
         catch
         {
-            if (t)
+            if (countRaised)
             {
                 CleanupFailedLoad(m, null);
             }
             ThrowModuleLoadFailure(GetErrorMessage((NativeRecord8A*)m), null);
         }
-        return;
     }
     [global::System.Security.SecuritySafeCritical]
     internal unsafe static string GetErrorMessage(NativeRecord8A* m)
@@ -445,34 +431,31 @@ internal partial class Module1
         // The word is zeroed after Free so the freed handle is not reused.
         global::System.Runtime.InteropServices.GCHandle.FromIntPtr(new global::System.IntPtr(*(long*)m)).Free();
         *(long*)m = 0;
-        return;
     }
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::System.Security.SecuritySafeCritical]
     internal unsafe static NativeRecord8A* AllocateErrorHandle(NativeRecord8A* m)
     {
         // The handle starts with a null target, and SetErrorMessage fills it in later.
-        global::System.IntPtr intPtr = global::System.Runtime.InteropServices.GCHandle.ToIntPtr(global::System.Runtime.InteropServices.GCHandle.Alloc(null));
-        *(long*)m = intPtr.ToInt64();
+        *(long*)m = global::System.Runtime.InteropServices.GCHandle.ToIntPtr(global::System.Runtime.InteropServices.GCHandle.Alloc(null)).ToInt64();
         return m;
     }
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::System.Security.SecurityCritical]
-    internal unsafe static global::System.ValueType GetStoredValue()
+    internal unsafe static global::System.ValueType GetLockObjectHandle()
     {
         // A null table yields null instead of a handle.
-        if (ExitHandlerTable != null)
+        if (LockObjectHandle != null)
         {
-            global::System.IntPtr ptr = new global::System.IntPtr(ExitHandlerTable);
-            return (global::System.ValueType)global::System.Runtime.InteropServices.GCHandle.FromIntPtr(ptr);
+            return global::System.Runtime.InteropServices.GCHandle.FromIntPtr(new global::System.IntPtr(LockObjectHandle));
         }
         return null;
     }
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::System.Security.SecurityCritical]
-    internal unsafe static void SetStoredValue(object value)
+    internal unsafe static void SetLockObject(object value)
     {
-        ExitHandlerTable = null;
+        LockObjectHandle = null;
         pw(value);
     }
     [global::System.Diagnostics.DebuggerStepThrough]
@@ -489,35 +472,32 @@ internal partial class Module1
         // one, and DecrementLockScope calls py when the count returns to zero.
         if (!HasLockObject())
         {
-            SetStoredValue(new object());
-            ExitHandlerCount = 0;
+            SetLockObject(new object());
+            LockScopeCount = 0;
         }
-        ExitHandlerCount++;
+        LockScopeCount++;
     }
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::System.Security.SecurityCritical]
     internal static void DecrementLockScope()
     {
-        ExitHandlerCount--;
-        if (ExitHandlerCount == 0)
+        LockScopeCount--;
+        if (LockScopeCount == 0)
         {
             py();
         }
-        return;
     }
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::System.Security.SecurityCritical]
     internal static void AcquireLock()
     {
         global::System.Threading.Monitor.Enter(px());
-        return;
     }
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::System.Security.SecurityCritical]
     internal static void ReleaseLock()
     {
         global::System.Threading.Monitor.Exit(px());
-        return;
     }
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::System.Security.SecurityCritical]
@@ -557,20 +537,17 @@ internal partial class Module1
     internal static void LeaveLockScope()
     {
         DecrementLockScope();
-        return;
     }
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::System.Security.SecurityCritical]
     internal unsafe static int _initatexit_m()
     {
-        bool s = true;
         int result = 0;
-        if (EnsureLockInitialized() == s)
+        if (EnsureLockInitialized())
         {
             // 256 bytes hold 32 function pointers of 8 bytes each, matching the size of 32. Begin
             // equals end, so the list starts empty, and the pointer is stored encoded.
-            global::System.IntPtr p = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(256);
-            jd = (delegate*<void>*)EncodePointer(p.ToPointer());
+            jd = (delegate*<void>*)EncodePointer(global::System.Runtime.InteropServices.Marshal.AllocHGlobal(256).ToPointer());
             jh = jd;
             je = 32;
             result = 1;
@@ -581,12 +558,10 @@ internal partial class Module1
     [global::System.Security.SecurityCritical]
     internal unsafe static int _initatexit_app_domain()
     {
-        bool p = true;
         // Unlike _initatexit_m, this always returns 1, even when no list was set up.
-        if (EnsureLockInitialized() == p)
+        if (EnsureLockInitialized())
         {
-            global::System.IntPtr ptr2 = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(256);
-            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(ptr2.ToPointer());
+            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(global::System.Runtime.InteropServices.Marshal.AllocHGlobal(256).ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
             __exit_list_size_app_domain = 32;
         }
@@ -595,17 +570,13 @@ internal partial class Module1
     [global::System.Diagnostics.DebuggerStepThrough]
     internal static global::System.ModuleHandle GetThisModuleHandle()
     {
-        return typeof(global::b.ThisModule).Module.ModuleHandle;
+        return typeof(global::CrtImplementationDetails.ThisModule).Module.ModuleHandle;
     }
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::System.Security.SecurityCritical]
     internal unsafe static delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken)
     {
-        global::System.IntPtr intPtr = default(global::System.IntPtr);
-        global::System.RuntimeMethodHandle runtimeMethodHandle = default(global::System.RuntimeMethodHandle);
-        global::System.ModuleHandle p = GetThisModuleHandle();
-        runtimeMethodHandle = p.ResolveMethodHandle((int)(nint)methodToken);
-        intPtr = runtimeMethodHandle.GetFunctionPointer();
-        return (delegate*<void*>)intPtr.ToPointer();
+        global::System.RuntimeMethodHandle runtimeMethodHandle = GetThisModuleHandle().ResolveMethodHandle((int)(nint)methodToken);
+        return (delegate*<void*>)runtimeMethodHandle.GetFunctionPointer().ToPointer();
     }
 }

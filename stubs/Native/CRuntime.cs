@@ -8,10 +8,10 @@ internal partial class Module1
 {
     // Module start and exit state.
     internal static bool ih, ij, im, iq, IsInitialized;
-    internal static int ik, LockCount, InitCount, ExitHandlerCount, __scrt_native_dllmain_reason;
+    internal static int ik, Entered, UnloadGuard, LockScopeCount, __scrt_native_dllmain_reason;
     internal static __scrt_native_startup_state __scrt_current_native_startup_state;
-    internal static global::b.Progress PendingProgress, CurrentProgress, RetiredProgress, DefaultProgress;
-    internal static unsafe void* ExitHandlerTable;
+    internal static global::CrtImplementationDetails.Progress LoadProgress, CleanupProgress, UnloadProgress, RegistrationProgress;
+    internal static unsafe void* LockObjectHandle;
 
     // The managed exit list and the app-domain exit list: begin, end and capacity.
     internal static unsafe delegate*<void>* jd, jh, __onexitbegin_app_domain, __onexitend_app_domain;
@@ -123,21 +123,21 @@ internal partial class Module1
     internal static void os() => _initatexit_app_domain();
     internal static void pj() => _cexit();
 
-    internal static unsafe void pg(global::b.LanguageSupport* m)
+    internal static unsafe void pg(global::CrtImplementationDetails.LanguageSupport* m)
     {
         _initatexit_m();
         _initatexit_app_domain();
         ih = true;
     }
 
-    // The lock object of the exit lists, kept under a GCHandle in ExitHandlerTable.
-    internal static unsafe void pw(object value) => ExitHandlerTable = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
-    internal static unsafe object px() => ExitHandlerTable == null ? null : GCHandle.FromIntPtr(new IntPtr(ExitHandlerTable)).Target;
+    // The lock object of the exit lists, kept under a GCHandle in LockObjectHandle.
+    internal static unsafe void pw(object value) => LockObjectHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+    internal static unsafe object px() => LockObjectHandle == null ? null : GCHandle.FromIntPtr(new IntPtr(LockObjectHandle)).Target;
 
     internal static unsafe void py()
     {
-        if (ExitHandlerTable != null)
-            GCHandle.FromIntPtr(new IntPtr(ExitHandlerTable)).Free();
-        ExitHandlerTable = null;
+        if (LockObjectHandle != null)
+            GCHandle.FromIntPtr(new IntPtr(LockObjectHandle)).Free();
+        LockObjectHandle = null;
     }
 }

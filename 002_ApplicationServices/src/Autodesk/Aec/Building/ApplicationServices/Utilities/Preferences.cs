@@ -62,7 +62,7 @@ namespace Autodesk.Aec.Building.ApplicationServices.Utilities
    }
 }
 
-namespace b
+namespace CrtImplementationDetails
 {
    using Exception = System.Exception;
 
@@ -145,11 +145,11 @@ namespace b
          var textExceptionSafe = string.Empty;
          if (InnerException != null)
             textExceptionSafe = InnerException.ToString();
-         var TextNestedExceptionSafe = string.Empty;
+         var textNestedExceptionSafe = string.Empty;
          if (NestedException != null)
-            TextNestedExceptionSafe = NestedException.ToString();
+            textNestedExceptionSafe = NestedException.ToString();
 
-         return string.Format(ModuleLoadExceptionHandlerException.formatString, GetType(), (Message == null) ? string.Empty : Message, textExceptionSafe, TextNestedExceptionSafe);
+         return string.Format(ModuleLoadExceptionHandlerException.formatString, GetType(), (Message == null) ? string.Empty : Message, textExceptionSafe, textNestedExceptionSafe);
       }
 
       /// <summary>
@@ -982,7 +982,7 @@ internal struct tagVARIANT // sizeof = 24
    private long storage;
 };
 
-namespace b
+namespace CrtImplementationDetails
 {
    [System.Runtime.CompilerServices.NativeCppClassAttribute]
    [System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 8)]
