@@ -1,4 +1,4 @@
-// Runs each job once, as a host add-in would, and prints what came back.
+// Does each operation once, as a host add-in would, and prints what came back.
 using System;
 using System.IO;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -27,65 +27,65 @@ static class Program
 
     static void Main()
     {
-        // 1. Raw part table records.
+        // Raw part table records.
         var table = new DataRawTable();
         table.BasicTable.Add(Record(Field("Diameter", Context.Diameter, 0, 50)));
         table.BasicTable.Insert(0, Record(Field("Diameter", Context.Diameter, 0, 25)));
         table.CopyAndAppendRecordToBasicTable(1);
         table.DefaultBasicTableRecordPosition = 2;
-        Console.WriteLine($"1. records: {table.BasicTable.Count}, default position: {table.DefaultBasicTableRecordPosition}");
+        Console.WriteLine($"records: {table.BasicTable.Count}, default position: {table.DefaultBasicTableRecordPosition}");
 
-        // 2. Raw part table fields.
+        // Raw part table fields.
         table.ConstSet.Add(new DataField("Material", Context.Length, 0));
         table.CalculateSet.Add(new DataField("Area", Context.Width, 0));
         table.CopyAndAppendFieldToAllBasicTableRecords(Field("Length", Context.Length, 1, 100));
-        Console.WriteLine($"2. constant: {table.ConstSet.Count}, calculated: {table.CalculateSet.Count}, parameters: {table.ParameterCount}, from basic table: {table.ParameterCountFromBasicTable}");
+        Console.WriteLine($"constant: {table.ConstSet.Count}, calculated: {table.CalculateSet.Count}, parameters: {table.ParameterCount}, from basic table: {table.ParameterCountFromBasicTable}");
 
-        // 3. Raw part table parameters.
-        Console.WriteLine($"3. next free diameter index: {table.GetNextFreeParameterIndex(Context.Diameter)}, next free view index: {table.NextFreeViewIndex}, (Length, 1) ok to add: {table.IsParameterUniqueOkToAdd(Context.Length, 1)}, deleted (Length, 1): {table.DeleteFieldsByContextAndIndex(Context.Length, 1)}");
+        // Raw part table parameters.
+        Console.WriteLine($"next free diameter index: {table.GetNextFreeParameterIndex(Context.Diameter)}, next free view index: {table.NextFreeViewIndex}, (Length, 1) ok to add: {table.IsParameterUniqueOkToAdd(Context.Length, 1)}, deleted (Length, 1): {table.DeleteFieldsByContextAndIndex(Context.Length, 1)}");
         table.ResetDefaultCurrentParameterPositions();
 
-        // 4. Raw part table constant lists.
+        // Raw part table constant lists.
         table.ConstListSet.Add(new DataList(Context.Height, 0));
         table.ConstListSet.Insert(0, new DataList(Context.Width, 1));
-        Console.WriteLine($"4. lists: {table.ConstListSet.Count}, first: {table.ConstListSet[0].ParameterContext} {table.ConstListSet[0].ParameterIndex}");
+        Console.WriteLine($"lists: {table.ConstListSet.Count}, first: {table.ConstListSet[0].ParameterContext} {table.ConstListSet[0].ParameterIndex}");
 
-        // 5. Expanded table.
+        // Expanded table.
         var expanded = new DataExpandedTable();
         expanded.DataRecords.Add(Record());
         expanded.DataRecords.Add(Record());
         expanded.DataRecords.MaximumNumberRecords = 100;
         expanded.DataRecords.RemoveAt(0);
-        Console.WriteLine($"5. expanded records: {expanded.DataRecords.Count}, maximum: {expanded.DataRecords.MaximumNumberRecords}");
+        Console.WriteLine($"expanded records: {expanded.DataRecords.Count}, maximum: {expanded.DataRecords.MaximumNumberRecords}");
 
-        // 6. Common table settings and clone.
+        // Common table settings and clone.
         table.ConnectionCount = 2;
         table.ParameterSortingEnabled = true;
         var tableClone = (DataRawTable)table.Clone();
-        Console.WriteLine($"6. clone: {tableClone.GetType().Name}, connections: {tableClone.ConnectionCount}, sorting: {tableClone.ParameterSortingEnabled}, records: {tableClone.BasicTable.Count}");
+        Console.WriteLine($"clone: {tableClone.GetType().Name}, connections: {tableClone.ConnectionCount}, sorting: {tableClone.ParameterSortingEnabled}, records: {tableClone.BasicTable.Count}");
 
-        // 7. Record fields.
+        // Record fields.
         var record = Record(new DataField("Width", Context.Width, 0), new DataField("Height", Context.Height, 0));
         var found = record.DataFields.FindByName("height", false);
-        Console.WriteLine($"7. fields: {record.DataFields.Count}, 'height' at: {record.DataFields.IndexOf(found)}, (Width, 0) at: {record.DataFields.IndexOf(record.DataFields.FindByContextAndIndex(Context.Width, 0))}, clone fields: {((DataRecord)record.Clone()).DataFields.Count}");
+        Console.WriteLine($"fields: {record.DataFields.Count}, 'height' at: {record.DataFields.IndexOf(found)}, (Width, 0) at: {record.DataFields.IndexOf(record.DataFields.FindByContextAndIndex(Context.Width, 0))}, clone fields: {((DataRecord)record.Clone()).DataFields.Count}");
 
-        // 8. Field values.
+        // Field values.
         var list = new DataList(Context.Diameter, 0);
         list.DataFields.Add(Field("Diameter", Context.Diameter, 0, 25));
         list.DataFields.Add(Field("Diameter", Context.Diameter, 0, 50));
         var probe = Field("Diameter", Context.Diameter, 0, 50);
         list.DefaultItem = probe;
-        Console.WriteLine($"8. default position of 50: {list.DefaultPosition}, visible: {probe.Visible}, VB function: {probe.IsCalculationVBFunction}");
+        Console.WriteLine($"default position of 50: {list.DefaultPosition}, visible: {probe.Visible}, VB function: {probe.IsCalculationVBFunction}");
 
-        // 9. Data list ranges.
+        // Data list ranges.
         var range = new DataList(Context.Diameter, 1);
         range.RangeDifferenceMin = Field("Min", Context.Diameter, 1, 10);
         range.RangeDifferenceMax = Field("Max", Context.Diameter, 1, 30);
         range.RangeDifferenceStep = Field("Step", Context.Diameter, 1, 5);
         range.RangeDifferenceDefault = Field("Default", Context.Diameter, 1, 20);
-        Console.WriteLine($"9. range step list: {range.IsRangeStepList}, repopulated: {range.RePopulateRangeList()}, items: {range.DataFields.Count}, default position: {range.DefaultPosition}");
+        Console.WriteLine($"range step list: {range.IsRangeStepList}, repopulated: {range.RePopulateRangeList()}, items: {range.DataFields.Count}, default position: {range.DefaultPosition}");
 
-        // 10. Parts list.
+        // Parts list.
         var parts = new DataPartsList();
         foreach (var name in new[] { "Elbow", "Tee" })
         {
@@ -93,53 +93,53 @@ static class Program
             lookup.Name = name;
             parts.DataParts.Add(lookup);
         }
-        Console.Write("10. parts:");
+        Console.Write("parts:");
         foreach (DataPartLookup part in parts.DataParts)
             Console.Write(" " + part.Name);
         Console.WriteLine($", found Tee: {parts.DataParts.Find("Tee") != null}");
 
-        // 11. Part lookup, and a mistake that the code checks for.
+        // Part lookup, and a mistake that the code checks for.
         var elbow = parts.DataParts[0];
         elbow.Domain = Domain.Pipe;
         elbow.SetShape(0, BuiltInShape.Round);
-        Console.WriteLine($"11. lookup: {elbow.Name}, {elbow.Domain}, shape 0: {elbow.GetShape(0)}");
+        Console.WriteLine($"lookup: {elbow.Name}, {elbow.Domain}, shape 0: {elbow.GetShape(0)}");
         try
         {
             elbow.SetShape(4, BuiltInShape.Round);
         }
         catch (Autodesk.AutoCAD.Runtime.Exception error)
         {
-            Console.WriteLine($"11. shape slot 4 refused: {error.ErrorStatus}");
+            Console.WriteLine($"shape slot 4 refused: {error.ErrorStatus}");
         }
 
-        // 12. Data query.
+        // Data query.
         var query = new DataQuery();
         query.Domain = Domain.Pipe;
         query.SetPortShape(0, BuiltInShape.Round);
         query.SetConnectionType(0, ConnectionType.Flanged);
         query.EccentricFlag = QueryFlagState.FindOnlyTrue;
         query.AddSizeParameter(Field("Diameter", Context.Diameter, 0, 50));
-        Console.WriteLine($"12. query: {query.Domain}, port 0: {query.GetPortShape(0)} {query.GetConnectionType(0)}, eccentric: {query.EccentricFlag}");
+        Console.WriteLine($"query: {query.Domain}, port 0: {query.GetPortShape(0)} {query.GetConnectionType(0)}, eccentric: {query.EccentricFlag}");
 
-        // 13. Catalog manager.
+        // Catalog manager.
         string folder = Directory.CreateTempSubdirectory().FullName;
         Environment.SetEnvironmentVariable("PART_CATALOG_PIPE", folder);
         var catalog = new CatalogManager();
-        Console.WriteLine($"13. added: {catalog.AddRawPartTable(Domain.Pipe, elbow, table, true)}, valid: {catalog.ValidateCatalog(Domain.Pipe, false)}, size 50 exists: {catalog.ExpandedSizeExists(query, table)}, wizard compatible: {catalog.ValidateMvPartWizardCompatibility(table)}, writable: {catalog.IsCatalogPathValidForWrite(Domain.Pipe)}");
+        Console.WriteLine($"added: {catalog.AddRawPartTable(Domain.Pipe, elbow, table, true)}, valid: {catalog.ValidateCatalog(Domain.Pipe, false)}, size 50 exists: {catalog.ExpandedSizeExists(query, table)}, wizard compatible: {catalog.ValidateMvPartWizardCompatibility(table)}, writable: {catalog.IsCatalogPathValidForWrite(Domain.Pipe)}");
         Directory.Delete(folder);
 
-        // 14. Part manager.
+        // Part manager.
         var fitting = new Fitting(Domain.Pipe, 50, 25);
         PartManager.SetEngineeringData(fitting, table.BasicTable[1]);
-        Console.WriteLine($"14. domain: {PartManager.GetPartDomain(fitting)}, transitioning: {PartManager.IsTransitioning(fitting, 0)}, diameter: {fitting.EngineeringData["Diameter"]}");
+        Console.WriteLine($"domain: {PartManager.GetPartDomain(fitting)}, transitioning: {PartManager.IsTransitioning(fitting, 0)}, diameter: {fitting.EngineeringData["Diameter"]}");
 
-        // 15. Interference-detection preferences.
-        Console.WriteLine($"15. auto zoom: {InterferenceDetectionProperties.AutoZoomTo}, palette: {InterferenceDetectionProperties.IsPaletteVisible}, tag: {InterferenceDetectionProperties.IsTagEnabled}, symbol: {InterferenceDetectionProperties.IsSymbolEnabled}");
+        // Interference-detection preferences.
+        Console.WriteLine($"auto zoom: {InterferenceDetectionProperties.AutoZoomTo}, palette: {InterferenceDetectionProperties.IsPaletteVisible}, tag: {InterferenceDetectionProperties.IsTagEnabled}, symbol: {InterferenceDetectionProperties.IsSymbolEnabled}");
 
-        // 16. IFC type object of a multi-view part, then of one without a style.
+        // IFC type object of a multi-view part, then of one without a style.
         var typeObject = MvPartExport.CreateTypeObject(ObjectId.Add(new MultiViewPart("Pump", new DictionaryRecord("Inline Pump"))), new Matrix3d());
-        Console.WriteLine($"16. type object: {typeObject.Name}, element type: {typeObject.ElementType}");
+        Console.WriteLine($"type object: {typeObject.Name}, element type: {typeObject.ElementType}");
         var none = MvPartExport.CreateTypeObject(ObjectId.Add(new MultiViewPart("Pump", null)), new Matrix3d());
-        Console.WriteLine($"16. without a style: {(none == null ? "no type object" : none.Name)}");
+        Console.WriteLine($"without a style: {(none == null ? "no type object" : none.Name)}");
     }
 }

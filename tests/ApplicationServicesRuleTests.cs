@@ -2,9 +2,9 @@ using System;
 using Autodesk.Aec.Building.ApplicationServices;
 using Autodesk.Aec.Building.DatabaseServices;
 using Xunit;
-using static Part2JobTests;
+using static ApplicationServicesTests;
 
-public class Part2RuleTests
+public class ApplicationServicesRuleTests
 {
     [Fact]
     public void GetOutsideTheItemsIsRefused()

@@ -6,7 +6,7 @@ using Autodesk.Aec.Building.ApplicationServices.Utilities;
 using Autodesk.Aec.Building.DatabaseServices;
 using Xunit;
 
-public class Part2JobTests
+public class ApplicationServicesTests
 {
     internal static DataField Field(string name, Context context, int index, double value)
     {

@@ -4,7 +4,7 @@ using Autodesk.Aec.Building.DatabaseServices;
 using Autodesk.Aec.Ifc.Interop;
 using Xunit;
 
-public class Part1Tests
+public class MvPartExportTests
 {
     [Fact]
     public void TypeObjectOfAPartCarriesItsSubType()
