@@ -444,7 +444,7 @@ internal partial class Module1
     [global::System.Security.SecurityCritical]
     internal unsafe static global::System.ValueType GetLockObjectHandle()
     {
-        // A null table yields null instead of a handle.
+        // With no lock object handle this yields null instead of a handle.
         if (LockObjectHandle != null)
         {
             return global::System.Runtime.InteropServices.GCHandle.FromIntPtr(new global::System.IntPtr(LockObjectHandle));
